@@ -31,7 +31,7 @@ namespace UnityEngine
             foreach (MonoBehaviour script in scripts.Where(Ready))
                 foreach (var routine in script.routines.Where(r => Time.time >= r.Value - 0.001f).ToArray())
                     script.Resume(routine.Key);
-            foreach (NavMeshAgent agent in objects.ToArray().SelectMany(o => o.GetComponents<NavMeshAgent>()))
+            foreach (NavMeshAgent agent in objects.SelectMany(o => o.GetComponents<NavMeshAgent>()))
                 agent.Move(Live(agent));
             Input.buttonsDown.Clear();
             inFrame = false;
