@@ -149,8 +149,8 @@ public class DogAI : MonoBehaviour
         }
 
         // Also runs when the dog was already at foot, re-aiming it at the current spot beside the
-        // player.
-        if (state == DogState.AtFoot)
+        // player; a switched-off agent is left to UpdateAtFoot.
+        if (state == DogState.AtFoot && agent.enabled)
         {
             agent.destination = GetDestination();
         }
@@ -175,8 +175,8 @@ public class DogAI : MonoBehaviour
     }
 
     /// <summary>
-    /// Only an idle dog starts a chase; clues already found are skipped by GameObject name, so
-    /// same-named objects share one entry.
+    /// Only an idle dog starts a chase; clues and livings already found are skipped by GameObject
+    /// name, so same-named objects share one entry.
     /// </summary>
     public void TryNotice(Collider col)
     {
@@ -187,7 +187,7 @@ public class DogAI : MonoBehaviour
 
         Debug.Log("Chasing");
 
-        if (foundedObjects.Contains(col.gameObject.name))
+        if (foundedObjects.Contains(col.gameObject.name) || foundedLivings.Contains(col.gameObject.name))
         {
             return;
         }
@@ -214,6 +214,7 @@ public class DogAI : MonoBehaviour
         {
             return;
         }
+        IgnoreLiving(col.gameObject.name);
         StartCoroutine(ChaseLivingForAWhile());
     }
 

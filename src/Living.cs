@@ -61,11 +61,11 @@ public class Living : MonoBehaviour
         {
             // Distance is to the raw walk point, not the grounded destination, so a large height
             // difference may keep this from being reached.
-            if ((transform.position - walkPoint).magnitude < 2f)
+            if (agent.enabled && (transform.position - walkPoint).magnitude < 2f)
             {
                 agent.enabled = false;
-                // Runs every frame while close, starting a new coroutine each time until
-                // walkPointSet is cleared; Random.Range on ints gives 1 to 3 seconds.
+                // The agent stays off while it waits, so one coroutine starts per walk point;
+                // Random.Range on ints gives 1 to 3 seconds.
                 StartCoroutine(ResetCoroutine(Random.Range(1, 4)));
             }
         }

@@ -135,6 +135,18 @@ public class GameTests
         Play("", "", "");
         Assert.Equal(0.2f, Position("Living").y, 3);
         Assert.True((Position("Living") - new Vector3(22, 0.2f, -8)).magnitude > 1);
+        // After a pause it keeps its next walk point until it gets there.
+        NavMeshAgent agent = Get<NavMeshAgent>("Living");
+        while (agent.enabled)
+            Frames(1);
+        while (!agent.enabled)
+            Frames(1);
+        Vector3 destination = agent.destination;
+        while (agent.enabled)
+        {
+            Frames(1);
+            Assert.Equal(destination, agent.destination);
+        }
     }
 
     [Fact]
