@@ -35,8 +35,7 @@ public class BranchesAudio : MonoBehaviour
 
     void PlayRandomSound()
     {
-        int random = UnityEngine.Random.Range(0, audioSources.Length);
-        randomIndex = random;
+        randomIndex = UnityEngine.Random.Range(0, audioSources.Length);
         audioSources[randomIndex].Play();
     }
 

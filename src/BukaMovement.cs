@@ -35,8 +35,6 @@ public class BukaMovement : MonoBehaviour
 
     void Update()
     {
-        float animSpeedPercent = agent.velocity.magnitude / agent.speed;
-
         Vector3 diff = transform.position - player.transform.position;
 
         SetPlayerAsDestination();
