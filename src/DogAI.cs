@@ -83,7 +83,7 @@ public class DogAI : MonoBehaviour
 
         // Within 0.2 units of its spot the agent is switched off so the dog stops instead of
         // jittering around the point.
-        if (GetDistanceFromPlayerLook() < 0.2f)
+        if (GetDistanceFromDestination() < 0.2f)
         {
             agent.enabled = false;
         }
@@ -163,7 +163,7 @@ public class DogAI : MonoBehaviour
     }
 
     /* Return the distance beetween the dog and the dog's distination */
-    private float GetDistanceFromPlayerLook()
+    private float GetDistanceFromDestination()
     {
         return (GetDestination() - transform.position).magnitude;
     }
