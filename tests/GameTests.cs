@@ -184,7 +184,7 @@ public class GameTests
         Assert.True(Get<Renderer>("Footprint").material.GetColor("_BaseColor").a <= 0);
     }
 
-    // The rules the jobs rest on, where a fault would hide.
+    // The rules the game rests on, where a fault would hide.
 
     [Fact]
     public void DogIgnoresFoundClueUntilDontIgnore()
